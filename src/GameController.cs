@@ -119,7 +119,7 @@ public class GameController : MonoBehaviour
                 // Each side stops spawning once its counter reaches 2.
                 if(numberofzombiesleft<2)
                 {
-                    GameObject temp = Instantiate(Zombies[Random.Range(0, Zombies.Length)], new Vector3(-2.5f, -0.355f, playerobject.transform.position.z + 40f), Quaternion.identity) as GameObject;
+                    Instantiate(Zombies[Random.Range(0, Zombies.Length)], new Vector3(-2.5f, -0.355f, playerobject.transform.position.z + 40f), Quaternion.identity);
                     numberofzombiesleft += 1;
                 }
                     
@@ -127,7 +127,7 @@ public class GameController : MonoBehaviour
             case ZombieCreateStates.right:
                 if (numberofzombiesright < 2)
                 {
-                    GameObject temp= Instantiate(Zombies[Random.Range(0, Zombies.Length)], new Vector3(3.5f, -0.406f, playerobject.transform.position.z + 30.0f), Quaternion.identity) as GameObject;
+                    Instantiate(Zombies[Random.Range(0, Zombies.Length)], new Vector3(3.5f, -0.406f, playerobject.transform.position.z + 30.0f), Quaternion.identity);
                     numberofzombiesright += 1;
                 }
                 break;
@@ -136,7 +136,7 @@ public class GameController : MonoBehaviour
                 int NumberOfZombie = Random.Range(0, 20);
                 for (int i = 0; i < NumberOfZombie; i++)
                 {
-                    GameObject temp = Instantiate(NormalZombie[Random.Range(0, NormalZombie.Length)], new Vector3(Random.Range(3, -3),-0.406f, playerobject.transform.position.z + 20.0f+Random.Range(0,30)), Quaternion.identity) as GameObject;
+                    Instantiate(NormalZombie[Random.Range(0, NormalZombie.Length)], new Vector3(Random.Range(3, -3),-0.406f, playerobject.transform.position.z + 20.0f+Random.Range(0,30)), Quaternion.identity);
                    
                 }
                 if (isgameOver)
