@@ -42,7 +42,7 @@ public class GameController : MonoBehaviour
         if (playerobject == null)
         {
             // The saved VehicleIndex must be a valid index into playerCars.
-            playerobject = Instantiate(playerCars[PlayerPrefs.GetInt("VehicleIndex", 0)]) as GameObject;
+            playerobject = Instantiate(playerCars[PlayerPrefs.GetInt("VehicleIndex", 0)]);
         }
         startPlayerCarPositionZ = playerobject.transform.position.z;
         LastPosition = playerobject.transform.position.z;
@@ -105,7 +105,7 @@ public class GameController : MonoBehaviour
     void CreateCars()
     {
        
-        GameObject temp = Instantiate(car[Random.Range(0, car.Length)], new Vector3(0, 0, playerobject.transform.position.z + 50), Quaternion.identity) as GameObject;
+        GameObject temp = Instantiate(car[Random.Range(0, car.Length)], new Vector3(0, 0, playerobject.transform.position.z + 50), Quaternion.identity);
         if (isgameOver)
             return;
         Destroy(temp, 15);

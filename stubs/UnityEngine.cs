@@ -28,7 +28,7 @@ public record struct Color(float r, float g, float b, float a);
 public class Object
 {
     public string name;
-    public static Object Instantiate(GameObject original, Vector3? position = null, Quaternion? rotation = null)
+    public static GameObject Instantiate(GameObject original, Vector3? position = null, Quaternion? rotation = null)
     {
         var copy = new GameObject(original.name) { tag = original.tag };
         copy.transform.position = position ?? original.transform.position;
