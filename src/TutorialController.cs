@@ -12,11 +12,11 @@ public class TutorialController : MonoBehaviour {
         // play waits for onGameStart.
         if (PlayerPrefs.GetInt("Infocount", 0) > 5)
         {
-            Show_Info(); 
+            SkipTutorial(); 
         }
     }
 
-    void Show_Info()
+    void SkipTutorial()
     {
         tutorial_info.SetActive(false);
         GameController.Static.onGameStart();
